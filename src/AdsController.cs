@@ -610,7 +610,7 @@ public class AdsController : MonoBehaviour
     }
     #endregion
 
-    void MyOffersSDK_OnRewards (MyOffersRewards rewards) {
+    void MyOffersSDK_OnRewards (OfferwallRewards rewards) {
 
         if(offersComplete != null && rewards.rewards.Length > 0) {
             // The sum is reported once, while one analytics event is logged per reward entry. For

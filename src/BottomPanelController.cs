@@ -14,7 +14,7 @@ public class BottomPanelController : MonoBehaviour {
 		Analytics.Instance.addBoostClick ();
 		if (Utils.isOnline() == true) {
 			if (AdsController.Instance.isVideoAvailable ()) {
-				AdsController.Instance.PlayVideoAd (AdsController.CallPoint.Boost);
+				AdsController.Instance.PlayVideoAd (AdsController.CallPoint.Boost, 0);
 			} else {
 				// Logged with provider None to mark this fallback path rather than a watched
 				// video.

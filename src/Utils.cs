@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class Utils {
+
+    public static bool isOnline() {
+        return Application.internetReachability != NetworkReachability.NotReachable;
+    }
+}
