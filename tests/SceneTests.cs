@@ -65,4 +65,19 @@ public class SceneTests {
         Assert.Contains("[Error] Invalid install time data", printed);
         Assert.DoesNotContain("BreakEgg", printed);
     }
+
+    [Fact]
+    public void BannerIsASmartBannerAtTheBottomCentre() {
+        Assert.Contains("[AdMob] SMART_BANNER banner at LowerCenter shown", Printed(() => AdsController.Instance.enableBannerAd()));
+    }
+
+    [Fact]
+    public void VideosNotWatchedToTheEndGiveTheOriginalDoublingAndNoRibbon() {
+        int before = Account.Instance.getClickLeft();
+        Printed(() => MainScene.egg.videoComplete(AdsController.CallPoint.Doubling, 300, false));
+        Assert.Equal(before - 300, Account.Instance.getClickLeft());
+        string printed = Printed(() => MainScene.egg.videoComplete(AdsController.CallPoint.Ribbon, 500, false));
+        Assert.Equal(before - 300, Account.Instance.getClickLeft());
+        Assert.DoesNotContain("Popup", printed);
+    }
 }
