@@ -40,7 +40,7 @@ public class VideoTests {
 
     [Fact]
     public void RibbonVideoGivesFiveHundredAndAnInterstitialThreeSecondsLater() {
-        string[] steps = Play.Run("ribbon;wait 2.5;wait 2").Split("\n> ");
+        string[] steps = Play.Run("ribbon;wait 2;wait 2.5").Split("\n> ");
         Assert.Contains("[AdColony] video shown", steps[1]);
         Assert.Contains("clicks left: 999,500 |", steps[1]);
         Assert.DoesNotContain("Interstitial", steps[2]);
