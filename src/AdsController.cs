@@ -136,7 +136,7 @@ public class AdsController : MonoBehaviour
         //tapjoy
         TapjoyUnity.Tapjoy.OnConnectSuccess += TapjoyConnectSuccess;
         TapjoyUnity.Tapjoy.OnSpendCurrencyResponse += TapjoySpentCurrancyResponse;
-        TapjoyUnity.Tapjoy.OnGetCurrencyBalanceResponse += TatjoyHandleOnRewardRequest;
+        TapjoyUnity.Tapjoy.OnGetCurrencyBalanceResponse += TapjoyHandleOnRewardRequest;
         TapjoyUnity.TJPlacement.OnContentDismiss += TapjoyHandlePlacementContentDismiss;
 
         //applovin setup
@@ -163,7 +163,7 @@ public class AdsController : MonoBehaviour
         //tapjoy
         TapjoyUnity.Tapjoy.OnConnectSuccess -= TapjoyConnectSuccess;
         TapjoyUnity.Tapjoy.OnSpendCurrencyResponse -= TapjoySpentCurrancyResponse;
-        TapjoyUnity.Tapjoy.OnGetCurrencyBalanceResponse -= TatjoyHandleOnRewardRequest;
+        TapjoyUnity.Tapjoy.OnGetCurrencyBalanceResponse -= TapjoyHandleOnRewardRequest;
         TapjoyUnity.TJPlacement.OnContentDismiss -= TapjoyHandlePlacementContentDismiss;
 
         //AdMob Interstitial:
@@ -186,7 +186,7 @@ public class AdsController : MonoBehaviour
             .Request();
             Vungle.onResume();
 
-            // The balance reply goes to TatjoyHandleOnRewardRequest, which spends it.
+            // The balance reply goes to TapjoyHandleOnRewardRequest, which spends it.
             TapjoyUnity.Tapjoy.GetCurrencyBalance();
         }
     }
@@ -585,9 +585,9 @@ public class AdsController : MonoBehaviour
         tapjoyPlacement.RequestContent ();
     }
 
-    public void TatjoyHandleOnRewardRequest (string currancy, int balance) {
+    public void TapjoyHandleOnRewardRequest (string currancy, int balance) {
         
-        Debug.Log ("TatjoyHandleOnRewardRequest: " + balance);
+        Debug.Log ("TapjoyHandleOnRewardRequest: " + balance);
 
         // Nothing is spent while no listener is attached, so the earnings stay on the Tapjoy
         // balance until someone can credit them.
