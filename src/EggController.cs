@@ -147,7 +147,6 @@ public class EggController : MonoBehaviour {
 
         UM_NotificationController.Instance.ShowNotificationPoup(string.Empty, "You've got " + count + " clicks!");
 
-        int newsCount = Account.Instance.getClickLeft();
         int left = Account.Instance.deductClick(count);
         _counterController.setCount(left);
         updateEggUI();
